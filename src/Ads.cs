@@ -55,6 +55,8 @@ public class Ads : MonoBehaviour
     IEnumerator Start()
     {
         Debug.Log ("loading");
+        // The preload scene's manager is the one that survives, so its ad events stay subscribed once.
+        DontDestroyOnLoad (gameObject);
 
         // The config fetch runs alongside the ad setup below and is not awaited, so until it
         // completes the flags keep their field defaults (ads on, camera off, review reward on).
@@ -176,6 +178,7 @@ public class Ads : MonoBehaviour
 
     public void showUnityRewardVDO()
     {
+		Advertisement.Show ();
     }
 
     public void showPlayhaven()

@@ -37,7 +37,7 @@ public class BottlesMenuController : MonoBehaviour {
 	static string CoinsIAP_pack2 = "com.jallelia.ironmancraft.pack2";
 	static string CoinsIAP_pack3 = "com.jallelia.ironmancraft.pack3";
 	static string CoinsIAP_pack4 = "com.jallelia.ironmancraft.pack4";
-	static string CoinsIAP_pack5 = "com.jallelia.ironmancraft.pack5";
+	public static string CoinsIAP_pack5 = "com.jallelia.ironmancraft.pack5";
 	
 	private static bool IsIpad()
 	{
@@ -237,6 +237,7 @@ public class BottlesMenuController : MonoBehaviour {
 			// OnBottlesButtonClicked twice to the same buttons.
 			button.BottlesButtonClicked += OnBottlesButtonClicked;
 		}
+		IOSInAppPurchaseManager.Instance.loadStore();
 
 	}
 
@@ -251,9 +252,11 @@ public class BottlesMenuController : MonoBehaviour {
 	}
 
 	void OnEnable() {
+		IOSInAppPurchaseManager.OnStoreKitInitComplete += OnStoreKitInitComplete;
 	}
 	
 	void OnDisable() {
+		IOSInAppPurchaseManager.OnStoreKitInitComplete -= OnStoreKitInitComplete;
 	}
 
 
@@ -301,7 +304,7 @@ public class BottlesMenuController : MonoBehaviour {
 		}
 		if (AudioController.ButtonSound(Tools.ScaleRect(backButtonRect, true, false), "Back")) {
 			BottlesButton.Instance.UncheckAll();
-			SelectModeSceneController.Instance.SetUiType(SelectModeSceneController.UIType.StoreMenu);
+			SelectModeSceneController.Instance.SetUiType(SelectModeSceneController.UIType.MainMenu);
 		}
 	}
 
@@ -340,7 +343,7 @@ public class BottlesMenuController : MonoBehaviour {
 
 	void BuyBottles(string prod_id)
 	{
-
+		IOSInAppPurchaseManager.Instance.buyProduct(prod_id);
 
 	}
 

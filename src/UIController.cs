@@ -186,15 +186,17 @@ public class UIController : MonoBehaviour
 		Ads ads = Ads.Instance;
 	}
 	void OnEnable(){
+		IOSInAppPurchaseManager.OnTransactionComplete += OnTransactionComplete;
 	}
 	
 	void OnDisable(){
+		IOSInAppPurchaseManager.OnTransactionComplete -= OnTransactionComplete;
 	}
 	void OnTransactionComplete (IOSStoreKitResult response) {
 	
 	switch(response.State) {
 		case InAppPurchaseState.Purchased:				
-			if(response.ProductIdentifier == StoreMenuController.CoinsIAP_pack5) {
+			if(response.ProductIdentifier == BottlesMenuController.CoinsIAP_pack5) {
 				StatsController.Instance.BuyBottleOnStore (120000);
 				StatsController.Instance.SetGameUpgradedToProVersion();
 				Debug.Log("Promotion IAP");
@@ -278,7 +280,7 @@ public class UIController : MonoBehaviour
 		GUI.backgroundColor = Color.white;
 		if (AudioController.ButtonSound (Tools.ScaledRect (this.pauseButtonsPos.x,this.pauseButtonsPos.y + y, buttonsSize.x, buttonsSize.y, true, false), "Buy Now"))
 		{
-		IOSInAppPurchaseManager.Instance.buyProduct (StoreMenuController.CoinsIAP_pack5);
+		IOSInAppPurchaseManager.Instance.buyProduct (BottlesMenuController.CoinsIAP_pack5);
 		}
 		
 		// Increment Position
