@@ -122,14 +122,15 @@ namespace UnityEngine {
 			if (active == state) {
 				return;
 			}
-			foreach (Component c in components.ToArray()) {
-				if (!state) {
+			// OnDisable while still active, OnEnable once active.
+			if (!state) {
+				foreach (Component c in components.ToArray()) {
 					Engine.Disable(c as MonoBehaviour);
 				}
 			}
 			active = state;
-			foreach (Component c in components.ToArray()) {
-				if (state) {
+			if (state) {
+				foreach (Component c in components.ToArray()) {
 					Engine.Wake(c as MonoBehaviour);
 				}
 			}

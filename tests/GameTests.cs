@@ -204,8 +204,9 @@ public class GameTests {
 		Assert.Equal(1000, StatsController.Instance.BottlesCount);
 		Assert.Contains("Open URL: https://www.facebook.com/elnevostudio", log.ToString());
 		Assert.Null(Drawn("Like On Facebook"));
+		Func<string, int> count = Count();
 		Play("tap Watch Video");
-		Assert.Contains("Unity Ads: video shown", log.ToString().Substring(log.ToString().IndexOf("elnevostudio")));
+		Assert.Equal(1, count("Unity Ads: video shown"));
 		Play("tap Review in APP store");
 		Assert.Contains("Open URL: market://details?id=com.example.runner", log.ToString());
 		Assert.Equal(3000, StatsController.Instance.BottlesCount);
