@@ -145,16 +145,12 @@ namespace UnityEngine {
 					Send(b, "Start");
 				}
 			}
-			foreach (MonoBehaviour b in live) {
-				if (Alive(b)) {
-					Send(b, "Update");
-				}
-			}
+			SendAll(live, "Update");
 			foreach (Routine r in routines.ToArray()) {
-				if (!Alive(r.owner) || Time.time >= r.wake) {
+				if (!Alive(r.owner)) {
 					routines.Remove(r);
-				}
-				if (Alive(r.owner) && Time.time >= r.wake) {
+				} else if (Time.time >= r.wake) {
+					routines.Remove(r);
 					Step(r.owner, r.body);
 				}
 			}
@@ -163,11 +159,7 @@ namespace UnityEngine {
 			GUI.groups.Clear();
 			GUI.offset = new Vector2(0f, 0f);
 			GUI.clip = new Rect(0f, 0f, Screen.width, Screen.height);
-			foreach (MonoBehaviour b in Live()) {
-				if (Alive(b)) {
-					Send(b, "OnGUI");
-				}
-			}
+			SendAll(Live(), "OnGUI");
 			foreach (GameObject go in objects) {
 				GUITexture t = go.GetComponent<GUITexture>();
 				if (go.active && t != null && t.enabled) {
@@ -209,6 +201,14 @@ namespace UnityEngine {
 				}
 			}
 			return live;
+		}
+
+		static void SendAll(List<MonoBehaviour> behaviours, string message) {
+			foreach (MonoBehaviour b in behaviours) {
+				if (Alive(b)) {
+					Send(b, message);
+				}
+			}
 		}
 
 		static bool Alive(MonoBehaviour b) {
