@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using UnityEngine.Advertisements;
 using ChartboostSDK;
 using Parse;
@@ -60,6 +61,7 @@ public class Ads : MonoBehaviour
 
         // The config fetch runs alongside the ad setup below and is not awaited, so until it
         // completes the flags keep their field defaults (ads on, camera off, review reward on).
+        // Its result is handled back on the main thread, where the engine may be called.
         ParseConfig.GetAsync().ContinueWith(t => {
             if (t.IsFaulted)
             {
@@ -76,7 +78,7 @@ public class Ads : MonoBehaviour
                 enableAds = config.Get<bool>("EnableAds");
                 Debug.Log ("Parse load" + enableCharacterCamera);
             }
-        });
+        }, TaskScheduler.FromCurrentSynchronizationContext());
 
 		if (isFree) {
 			if (Advertisement.isSupported) {
@@ -116,7 +118,7 @@ public class Ads : MonoBehaviour
 
 			Debug.Log ("after load");
 			// The startup ad is shown only in the preload scene; the ad close and fail callbacks
-			// then load mainScene.
+			// then load mainScene, and with ads off it is loaded at once.
 			if (Application.loadedLevelName == "Preload") {
 				showInterstitial ();
 			}
@@ -147,6 +149,8 @@ public class Ads : MonoBehaviour
 			// interstitial.
 			counter++;
 			showAdmob();
+		} else if (Application.loadedLevelName == "Preload") {
+			Application.LoadLevel (mainScene);
 		}
 	}
 
@@ -272,12 +276,14 @@ public class Ads : MonoBehaviour
     void interstitialFailedToReceiveAdEvent(string error)
     {
         Debug.Log("interstitialFailedToReceiveAdEvent: " + error);
-		// Same parity rotation as on dismiss, but this path does not leave the preload scene; the
-		// Chartboost dismiss or fail callback does that.
+		// Same parity rotation as on dismiss, and the preload scene is left the same way.
 		if (counter % 2 == 0) {
 			showChartboost ();
 		} else {
 			showUnity ();
+		}
+		if (Application.loadedLevelName == "Preload") {
+			Application.LoadLevel (mainScene);
 		}
     }
 

@@ -137,10 +137,10 @@ public class UIController : MonoBehaviour
 
 	private void SetMenuVisibility(UIType type, bool v)
 	{
-		var menu = GetMenu(type).gameObject;
+		var menu = GetMenu(type);
 		if (menu != null)
 		{
-			menu.SetActiveRecursively (v);
+			menu.gameObject.SetActiveRecursively (v);
 		}
 	}
 

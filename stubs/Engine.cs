@@ -5,7 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
-using System.Threading.Tasks;
+using System.Threading;
 
 namespace UnityEngine {
 	public static class Engine {
@@ -31,6 +31,7 @@ namespace UnityEngine {
 		static readonly List<Action> inputs = new List<Action>();
 		static readonly List<Routine> routines = new List<Routine>();
 		static MainThread mainThread = new MainThread();
+		static Thread main;
 
 		/// <summary>
 		/// Scenes get build indexes in the order they are added; build makes the scene's objects.
@@ -40,6 +41,7 @@ namespace UnityEngine {
 		}
 
 		public static void Start() {
+			main = Thread.CurrentThread;
 			RequestLoad(0, false);
 		}
 
@@ -95,6 +97,9 @@ namespace UnityEngine {
 		}
 
 		internal static void RequestLoad(int index, bool async) {
+			if (Thread.CurrentThread != main) {
+				throw new InvalidOperationException("LoadLevel can only be called from the main thread.");
+			}
 			lock (scenes) {
 				loadLevel = index;
 				loadWait = async ? 1 : 0;
@@ -108,14 +113,18 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
-		/// Runs one frame as the engine's main thread: task continuations queued since the last frame, a
-		/// pending scene load, input, Start, Update, coroutines, then OnGUI.
+		/// Runs one frame on the calling thread, the engine's main thread: what was posted to its
+		/// SynchronizationContext since the last frame, a pending scene load, input, Start, Update,
+		/// coroutines, then OnGUI. Tasks continue on the thread pool unless given the main thread's context.
 		/// </summary>
 		public static void Frame() {
-			Task frame = new Task(RunFrame);
-			frame.RunSynchronously(mainThread);
-			if (frame.IsFaulted) {
-				ExceptionDispatchInfo.Capture(frame.Exception.InnerException).Throw();
+			main = Thread.CurrentThread;
+			SynchronizationContext outer = SynchronizationContext.Current;
+			SynchronizationContext.SetSynchronizationContext(mainThread);
+			try {
+				RunFrame();
+			} finally {
+				SynchronizationContext.SetSynchronizationContext(outer);
 			}
 		}
 
@@ -278,35 +287,25 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
-		/// The main thread's task queue: a continuation scheduled from a frame runs at the start of the next.
+		/// The main thread's SynchronizationContext: what is posted from any thread runs at the start of the next frame.
 		/// </summary>
-		class MainThread : TaskScheduler {
-			readonly List<Task> queue = new List<Task>();
+		class MainThread : SynchronizationContext {
+			readonly List<KeyValuePair<SendOrPostCallback, object>> queue = new List<KeyValuePair<SendOrPostCallback, object>>();
 
-			protected override void QueueTask(Task task) {
+			public override void Post(SendOrPostCallback d, object state) {
 				lock (queue) {
-					queue.Add(task);
-				}
-			}
-
-			protected override bool TryExecuteTaskInline(Task task, bool taskWasPreviouslyQueued) {
-				return !taskWasPreviouslyQueued && TryExecuteTask(task);
-			}
-
-			protected override IEnumerable<Task> GetScheduledTasks() {
-				lock (queue) {
-					return queue.ToArray();
+					queue.Add(new KeyValuePair<SendOrPostCallback, object>(d, state));
 				}
 			}
 
 			public void RunQueued() {
-				Task[] tasks;
+				KeyValuePair<SendOrPostCallback, object>[] posted;
 				lock (queue) {
-					tasks = queue.ToArray();
+					posted = queue.ToArray();
 					queue.Clear();
 				}
-				foreach (Task t in tasks) {
-					TryExecuteTask(t);
+				foreach (KeyValuePair<SendOrPostCallback, object> p in posted) {
+					p.Key(p.Value);
 				}
 			}
 		}

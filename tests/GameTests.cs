@@ -102,9 +102,12 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void WithAdsOffNoInterstitialAndWithNoAdMobFillTheFollowUpStillShowsButPreloadIsNotLeft() {
+	public void WithAdsOffNoInterstitialAndWithNoAdMobFillTheFollowUpStillShowsAndPreloadIsLeft() {
+		Fresh("EnableAds=false\nEnableRewardReview=true\nEnableCharacterCamera=false\n");
+		Advertisement.noFill = true;
 		Host.Start();
-		Ads.enableAds = false;
+		Play("wait 16");
+		Assert.Equal("MenuScene", Application.loadedLevelName);
 		Func<string, int> count = Count();
 		Ads.Instance.showInterstitial();
 		Assert.Equal(0, count("AdMob"));
@@ -115,7 +118,7 @@ public class GameTests {
 		Host.Start();
 		Assert.Contains("Unity Ads: video shown", log.ToString());
 		Play("wait 1");
-		Assert.Equal("Preload", Application.loadedLevelName);
+		Assert.Equal("MenuScene", Application.loadedLevelName);
 	}
 
 	[Fact]
