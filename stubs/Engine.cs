@@ -100,10 +100,8 @@ namespace UnityEngine {
 			if (Thread.CurrentThread != main) {
 				throw new InvalidOperationException("LoadLevel can only be called from the main thread.");
 			}
-			lock (scenes) {
-				loadLevel = index;
-				loadWait = async ? 1 : 0;
-			}
+			loadLevel = index;
+			loadWait = async ? 1 : 0;
 		}
 
 		public static void Frames(int count) {
@@ -132,10 +130,8 @@ namespace UnityEngine {
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
 			mainThread.RunQueued();
-			lock (scenes) {
-				if (loadLevel >= 0 && loadWait-- == 0) {
-					Load(loadLevel);
-				}
+			if (loadLevel >= 0 && loadWait-- == 0) {
+				Load(loadLevel);
 			}
 
 			Input.down = Input.up = false;
