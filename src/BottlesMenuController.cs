@@ -111,24 +111,24 @@ public class BottlesMenuController : MonoBehaviour {
 					}, new BottlesButton() { Id = BottlesMenuController.ShareOnFacebookButtonId, 
 						Name = "Share Hero Run", 
 						BottlesCount = BottlesMenuController.ShareOnFacebookBottlesQuantity,
-						IsBought = Convert.ToBoolean(PlayerPrefs.GetInt(BottlesMenuController.ShareOnFacebookButtonId + "IsBought")),
+						IsBought = Convert.ToBoolean(PlayerPrefs.GetInt(BottlesMenuController.ShareOnFacebookButtonId + BottlesMenuController.IsBoughtPlayerPrefsSuffix)),
 						Icon = Resources.Load("facebook-share") as Texture2D,
 						ButtonType = BottlesButtonType.SocialPromotion
 					}, new BottlesButton() { Id = BottlesMenuController.LikeOnFacebookButtonId, 
 						Name = "Like On Facebook", 
-						IsBought = Convert.ToBoolean(PlayerPrefs.GetInt(BottlesMenuController.LikeOnFacebookButtonId + "IsBought")),
+						IsBought = Convert.ToBoolean(PlayerPrefs.GetInt(BottlesMenuController.LikeOnFacebookButtonId + BottlesMenuController.IsBoughtPlayerPrefsSuffix)),
 						BottlesCount = BottlesMenuController.LikeOnFacebookBottlesQuantity,
 						Icon = Resources.Load("facebook-like") as Texture2D,
 						ButtonType = BottlesButtonType.SocialPromotion
 					}, new BottlesButton() { Id = BottlesMenuController.SubscribeOnYoutubeButtonId, 
 						Name = "Watch Video", 
-						IsBought = Convert.ToBoolean(PlayerPrefs.GetInt(BottlesMenuController.SubscribeOnYoutubeButtonId + "IsBought")),
+						IsBought = Convert.ToBoolean(PlayerPrefs.GetInt(BottlesMenuController.SubscribeOnYoutubeButtonId + BottlesMenuController.IsBoughtPlayerPrefsSuffix)),
 						BottlesCount = BottlesMenuController.SubscribeOnYoutubeBottlesQuantity,
 						Icon = Resources.Load("youtube-subscribe") as Texture2D,
 						ButtonType = BottlesButtonType.SocialPromotion
 					}, new BottlesButton() { Id = BottlesMenuController.ReviewInAppStoreButtonId, 
 						Name = "Review in APP store", 
-						IsBought = Convert.ToBoolean(PlayerPrefs.GetInt(BottlesMenuController.ReviewInAppStoreButtonId + "IsBought")),
+						IsBought = Convert.ToBoolean(PlayerPrefs.GetInt(BottlesMenuController.ReviewInAppStoreButtonId + BottlesMenuController.IsBoughtPlayerPrefsSuffix)),
 						BottlesCount = BottlesMenuController.ReviewInAppStoreBottlesQuantity,
 						ButtonType = BottlesButtonType.SocialPromotion
 					}
@@ -216,7 +216,7 @@ public class BottlesMenuController : MonoBehaviour {
 	public GUIStyle customGUIStyle;
 	static Dictionary<string, int> ip ;
 
-	private const string IsBoughtPlayerPrefsPrefix = "IsBought";
+	private const string IsBoughtPlayerPrefsSuffix = "IsBought";
 	
 	// Use this for initialization
 	void Start() {
@@ -394,7 +394,7 @@ public class BottlesMenuController : MonoBehaviour {
 			if (button.Id == buttonId) {
 				Debug.Log(button.Id);
 				button.IsBought = true;
-				PlayerPrefs.SetInt(button.Id + BottlesMenuController.IsBoughtPlayerPrefsPrefix, 1);
+				PlayerPrefs.SetInt(button.Id + BottlesMenuController.IsBoughtPlayerPrefsSuffix, 1);
 				
 			}
 		}
