@@ -105,8 +105,8 @@ public class MainMenuController : MonoBehaviour {
 	
 	static void Loadleaderboard()
 	{
-		Social.LoadScores(LeaderboardID,  success => {
-			ProcessLoadedScores(success);
+		Social.LoadScores(LeaderboardID,  scores => {
+			ProcessLoadedScores(scores);
 		});
 	}
 
