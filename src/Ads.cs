@@ -130,7 +130,7 @@ public class Ads : MonoBehaviour
 		if (Ads.iCloudConnected) {
 			// Coins are saved as a float under the key "UserCoins", and only when iCloud is
 			// connected.
-			iCloudManager.instance.setFloat ("UserCoins", (float)userCoins);
+			iCloudManager.instance.setFloat ("UserCoins", userCoins);
 		}
 	}
 

@@ -624,7 +624,7 @@ public class UIController : MonoBehaviour
 			UniRate.Instance.ratedThisVersion = true;
 			// Get bonus rate
 			StatsController.Instance.BuyBottleOnStore(3000);
-			var message = new MobileNativeMessage ("Congratulation you Get 3000 coins", "Thanks for rate our game");
+			new MobileNativeMessage ("Congratulation you Get 3000 coins", "Thanks for rate our game");
 			
 			// Show interstitial
 			Ads.Instance.showInterstitial();
