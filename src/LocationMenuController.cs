@@ -115,7 +115,7 @@ public class LocationMenuController : MonoBehaviour {
 		// e.g. tile width 300, paddings 20 and 10, going to index 2 gives stPos.x - 660.
 		float destX = stPos.x + 
 		               (locationsSize.x + // Current width
-			locationsPadding.x + locationsPadding.width) // Pius current padding
+			locationsPadding.x + locationsPadding.width) // Plus current padding
 		               * (currentLocation + (next ? 1: -1)) // Multiplied by location index
 										* -1; //To the left
 		movingMotion = new MotionsCollection();
